@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Trig : MonoBehaviour {
+
+	void OnCollisionEnter(Collision collision)
+	{
+		if (collision.gameObject.tag == "Environment")
+		{
+			print ("Ho gya");
+			// Saved before the scene changes so the value persists into Game Over.
+			PlayerPrefs.SetString ("GameOver", "Crash");
+			Application.LoadLevel ("Game Over");
+		}
+	}
+
+}
