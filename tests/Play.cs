@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Plays the game as the start command does: Program.Start, then the player's commands.
+public abstract class Play
+{
+    // A start on a fresh install, with no saved prefs, unless the last run's are kept.
+    protected static string Start(bool fresh = true)
+    {
+        if (fresh)
+        {
+            File.Delete("PlayerPrefs.txt");
+        }
+        return Output(Program.Start);
+    }
+
+    protected static string Do(params string[] commands) => Output(() => Array.ForEach(commands, Program.Do));
+
+    static string Output(Action action)
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    protected static bool Active(string name) => Engine.Objects().Any(g => g.name == name && g.activeInHierarchy);
+}
