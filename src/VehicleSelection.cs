@@ -112,7 +112,8 @@ public class VehicleSelection : MonoBehaviour
         // locked.
         PlayerPrefs.SetInt("Vehicle1", 1);
         PlayerPrefs.SetInt("texture", this.activeObjectIdx);
-
+        // Back and Next hide the vehicle on display, so it is shown again on each return.
+        setGameObjectActive(this.vehicleList, this.activeObjectIdx);
 
 
     }

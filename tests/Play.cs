@@ -35,5 +35,7 @@ public abstract class Play
         return output.ToString();
     }
 
+    protected static GameObject Find(string name) => Engine.Objects().First(g => g.name == name);
+
     protected static bool Active(string name) => Engine.Objects().Any(g => g.name == name && g.activeInHierarchy);
 }
