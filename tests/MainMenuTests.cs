@@ -12,12 +12,7 @@ public class MainMenuTests : Play
 
     static void ToLevels() => Do("click VehicleSelection.NextBtnFun", "wait 1", "click ModeSelectionScript.GoToLevel", "wait 1");
 
-    static string Text(string name) => Find(name).GetComponent<Text>().text;
-
     static bool Cleared(string name) => Find(name).GetComponent<Image>().color.a == 0;
-
-    // The names of the active objects among name1 to name20.
-    static string Shown(string name) => string.Join(" ", Enumerable.Range(1, 20).Select(i => name + i).Where(Active));
 
     [Fact]
     public void Job1_StartOpensTheMainMenuAndTheSettingsOnlyOnTheFirstLaunch()
@@ -230,5 +225,6 @@ public class MainMenuTests : Play
         Assert.Equal((3, true, "Main Menu"), (MaholSelection.freeModeMaholNo, Active("LoadingPanel"), Application.loadedLevelName));
         Do("wait 0.1");
         Assert.Equal(("FreeMode", "Parking4"), (Application.loadedLevelName, Shown("Parking")));
+        Assert.Equal(Find("Spawn4").transform.position, Find("Car1").transform.position);
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static, so the tests run one at a time.
@@ -38,4 +39,9 @@ public abstract class Play
     protected static GameObject Find(string name) => Engine.Objects().First(g => g.name == name);
 
     protected static bool Active(string name) => Engine.Objects().Any(g => g.name == name && g.activeInHierarchy);
+
+    // The names of the active objects among name1 to name20.
+    protected static string Shown(string name) => string.Join(" ", Enumerable.Range(1, 20).Select(i => name + i).Where(Active));
+
+    protected static string Text(string name) => Find(name).GetComponent<Text>().text;
 }
