@@ -85,7 +85,7 @@ public class LevelTests : Play
         Do("wait 79.9");
         Assert.Equal("Level1", Application.loadedLevelName);
         Do("wait 0.1");
-        Assert.Equal(("Game Over", "TimeUp", 0, 0), (Application.loadedLevelName, PlayerPrefs.GetString("GameOver"), PlayerPrefs.GetInt("Time"), PlayerPrefs.GetInt("Earning")));
+        Assert.Equal(("Game Over", "TimeUp", true, " 0 Sec", " $ 0"), (Application.loadedLevelName, PlayerPrefs.GetString("GameOver"), Active("TimeUpPanel"), Text("TimeText"), Text("EarningText")));
     }
 
     [Fact]

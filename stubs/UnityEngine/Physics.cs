@@ -64,7 +64,7 @@ namespace UnityEngine
         // The nearest active collider on the ray.
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
-            hit = new RaycastHit { collider = Active().Where(c => c.Distance(ray) != null).OrderBy(c => c.Distance(ray)).FirstOrDefault() };
+            hit = new RaycastHit { collider = Active().Select(c => (c, distance: c.Distance(ray))).Where(h => h.distance != null).OrderBy(h => h.distance).FirstOrDefault().c };
             return hit.collider != null;
         }
 
