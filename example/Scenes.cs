@@ -158,8 +158,6 @@ public static class Scenes
         hud.OutSideCamera = Obj("OutSideCamera", tag: "MainCamera", at: new Vector3(0, 3, -8));
         hud.OutSideCamera.AddComponent<Camera>();
         hud.OutSideCamera.AddComponent<SmoothFollowCSharp>();
-        // The levels that setLevelValues does not list start with this much time.
-        hud.mytime = 180;
         hud.loaderspawnobj = Obj("SpawnPoints");
         hud.parkingPoint = Obj("ParkingPoints");
         for (int i = 0; i < 20; i++)

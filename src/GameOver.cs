@@ -36,8 +36,6 @@ public class GameOver : MonoBehaviour
         PlayerPrefs.SetInt("TotalEarning", totalEarning);
         timeTxt.transform.GetComponent<Text>().text= " " +PlayerPrefs.GetInt("Time")+" Sec";
         earningTxt.transform.GetComponent<Text>().text = " $ " + PlayerPrefs.GetInt("Earning");
-        // Paid once: a crash or a skip writes no earning, so the next result must not pay this again.
-        PlayerPrefs.SetInt("Earning", 0);
 
         if (PlayerPrefs.GetString("GameOver") == "TimeUp")
         {

@@ -164,6 +164,8 @@ public class HudCameraScript : MonoBehaviour
     public void skipLevelyesButton()
     {
         Time.timeScale = 1;
+        PlayerPrefs.SetInt("Earning", 0);
+        PlayerPrefs.SetInt("Time", 0);
         PlayerPrefs.SetString("GameOver", "LevelSkipped");
         Application.LoadLevel("Game Over");
     }
@@ -250,7 +252,7 @@ public class HudCameraScript : MonoBehaviour
         Time.timeScale = 1;
         
         Loading.SetActive(true);
-        Application.LoadLevel("Level1");
+        Application.LoadLevel(Application.loadedLevelName);
     }
 
     public void pauseFunction()
@@ -278,7 +280,7 @@ public class HudCameraScript : MonoBehaviour
     void setLevelValues()
     {
         int levelnumber = PlayerPrefs.GetInt("Level");
-        // Only levels 0–12 are listed. Any other level leaves mytime at its current value.
+        // Levels 0–12 are listed; any other level gets 180 s.
         switch (levelnumber)
         {
             case 0:
@@ -333,7 +335,7 @@ public class HudCameraScript : MonoBehaviour
                 break;
 
             default:
-
+                mytime = 180f;
                 break;
 
         }

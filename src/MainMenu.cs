@@ -57,8 +57,11 @@ public class MainMenu : MonoBehaviour
 
     private void Start()
     {
-        // Every start stores Control = 1, the same value Touch() writes.
-        PlayerPrefs.SetInt("Control", 1);
+        // The first start stores Control = 1, the same value Touch() writes; later starts keep and
+        // highlight the stored choice.
+        PlayerPrefs.SetInt("Control", PlayerPrefs.GetInt("Control", 1));
+        this.tilthighlight.SetActive(PlayerPrefs.GetInt("Control") == 0);
+        this.touchhighlight.SetActive(PlayerPrefs.GetInt("Control") == 1);
         // Sound = 0 means audible and 1 means muted. A missing key reads as 0, so the first launch
         // starts with sound on.
         if (PlayerPrefs.GetInt("Sound") == 0)

@@ -49,6 +49,9 @@ public class LevelTests : Play
         Assert.Equal(("Level1", " 79 Sec"), (Application.loadedLevelName, Text("TimerText")));
         Assert.Contains("ad: banner hidden", Do("click HudCameraScript.Menu"));
         Assert.Equal("Main Menu", Application.loadedLevelName);
+        Do("click MainMenu.PlayButton", "wait 4", "click VehicleSelection.NextBtnFun", "wait 1", "click ModeSelectionScript.GoToFreeMode", "wait 1", "click MaholSelection.GoToLevel 2", "wait 1");
+        Do("click HudCameraScript.PauseButton", "click HudCameraScript.restart");
+        Assert.Equal(("FreeMode", "Parking3", " 79 Sec"), (Application.loadedLevelName, Shown("Parking"), Text("TimerText")));
     }
 
     [Fact]
@@ -81,6 +84,9 @@ public class LevelTests : Play
         PlayLevel();
         Do("drive Wall");
         Assert.Equal(("Game Over", "Crash"), (Application.loadedLevelName, PlayerPrefs.GetString("GameOver")));
+        PlayLevel(13, 13);
+        Do("wait 1");
+        Assert.Equal(("Level1", " 178 Sec"), (Application.loadedLevelName, Text("TimerText")));
         PlayLevel();
         Do("wait 79.9");
         Assert.Equal("Level1", Application.loadedLevelName);
@@ -108,7 +114,7 @@ public class LevelTests : Play
         Do("click GameOver.Next");
         Assert.Equal(("Level1", 2), (Application.loadedLevelName, PlayerPrefs.GetInt("Level")));
         Do("drive Wall");
-        Assert.Equal((true, " $ 0", 150), (Active("CrashPanel"), Text("EarningText"), PlayerPrefs.GetInt("TotalEarning")));
+        Assert.Equal((true, " 0 Sec", " $ 0", 150), (Active("CrashPanel"), Text("TimeText"), Text("EarningText"), PlayerPrefs.GetInt("TotalEarning")));
         Do("click GameOver.Restart");
         Assert.Equal(("Level1", 2), (Application.loadedLevelName, PlayerPrefs.GetInt("Level")));
         Do("click HudCameraScript.skipLevelButtonClick", "click HudCameraScript.skipLevelyesButton");
@@ -155,5 +161,6 @@ public class LevelTests : Play
         Assert.Equal(("Game Over", 20), (Application.loadedLevelName, PlayerPrefs.GetInt("Level")));
         Do("click GameOver.Restart", "click HudCameraScript.skipLevelButtonClick", "click HudCameraScript.skipLevelyesButton");
         Assert.Equal((false, 21), (Active("LevelSkippedDialog"), PlayerPrefs.GetInt("UnlockedLevel")));
+        Assert.Equal((" 0 Sec", " $ 0", 150), (Text("TimeText"), Text("EarningText"), PlayerPrefs.GetInt("TotalEarning")));
     }
 }

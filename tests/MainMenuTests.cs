@@ -46,9 +46,10 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job3_ControlsAreStoredAndHighlightedAndEveryStartStoresTouch()
+    public void Job3_ControlsAreStoredAndHighlightedAndTheNextStartKeepsThem()
     {
         Start();
+        Assert.Equal(1, PlayerPrefs.GetInt("Control"));
         Do("click MainMenu.Tilt");
         Assert.Equal((0, true, false), (PlayerPrefs.GetInt("Control"), Active("TiltHighlight"), Active("TouchHighlight")));
         Do("click MainMenu.Touch");
@@ -56,7 +57,7 @@ public class MainMenuTests : Play
 
         Do("click MainMenu.Tilt");
         Start(fresh: false);
-        Assert.Equal(1, PlayerPrefs.GetInt("Control"));
+        Assert.Equal((0, true, false), (PlayerPrefs.GetInt("Control"), Find("TiltHighlight").activeSelf, Find("TouchHighlight").activeSelf));
     }
 
     [Fact]

@@ -78,7 +78,7 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key) => values.TryGetValue(key, out var value) && int.TryParse(value, out int number) ? number : 0;
+        public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var value) && int.TryParse(value, out int number) ? number : defaultValue;
 
         public static string GetString(string key) => values.TryGetValue(key, out var value) ? value : "";
 
