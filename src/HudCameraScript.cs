@@ -68,8 +68,8 @@ public class HudCameraScript : MonoBehaviour
         #region level Managment
         levelpref = PlayerPrefs.GetInt("Level");
         Time.timeScale = 1;
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on during play.
-        Screen.sleepTimeout = -1;
+        // The screen stays on during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // "Vehicle" is 1-based, so it must be at least 1 and no more than LoaderList.Length.
         Loader = LoaderList[PlayerPrefs.GetInt("Vehicle")-1];

@@ -51,8 +51,8 @@ public class MainMenu : MonoBehaviour
         AdsController.instance.ShowBannerTR();
 
         this.mainCamera = Camera.main;
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on while the menu is open.
-        Screen.sleepTimeout = -1;
+        // The screen stays on while the menu is open.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     private void Start()
