@@ -391,7 +391,7 @@ public class VehicleSelection : MonoBehaviour
                 this.vehicleList[i].SetActive(false);
             }
             this.loading.SetActive(true);
-            StartCoroutine(waitforNext11());
+            StartCoroutine(waitforModeSelection());
 
         }
     }
@@ -426,7 +426,7 @@ public class VehicleSelection : MonoBehaviour
     }
 
     // Wait function for next, opens the mode selection UI
-    IEnumerator waitforNext11()
+    IEnumerator waitforModeSelection()
     {
         yield return new WaitForSeconds(1);
         this.loading.SetActive(false);
