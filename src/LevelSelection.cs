@@ -150,19 +150,19 @@ public class LevelSelection : MonoBehaviour
     {
         playClickSound();
         setLevelDefault();
-        string newLevelName;
+        string levelNumberText;
         // The level number comes from the trailing digits. "Level12" (7 chars) gives 12, and
         // "Level5" gives 5. A non-digit ending makes int.Parse throw.
         if (levelName.Length > 6)
         {
-            newLevelName = string.Empty + levelName[levelName.Length - 2] + levelName[levelName.Length - 1];
+            levelNumberText = string.Empty + levelName[levelName.Length - 2] + levelName[levelName.Length - 1];
 
         }
         else
         {
-            newLevelName = string.Empty + levelName[levelName.Length - 1];
+            levelNumberText = string.Empty + levelName[levelName.Length - 1];
         }
-        levelNum = int.Parse(newLevelName);
+        levelNum = int.Parse(levelNumberText);
         PlayerPrefs.SetInt("Level", levelNum);
         if (unlockLevelNum >= levelNum)
         {
