@@ -14,7 +14,7 @@ public class LevelTests : Play
     static string Park() => Do("drive EndPoint", "wait 4.1");
 
     [Fact]
-    public void Job12_TheChosenVehicleStandsAtTheLevelsSpawnPointWithTheSettingsApplied()
+    public void TheChosenVehicleStandsAtTheLevelsSpawnPointWithTheSettingsApplied()
     {
         Start();
         PlayerPrefs.SetInt("Vehicle3", 1);
@@ -30,7 +30,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job13_TheCameraButtonCyclesTheVehiclesViews()
+    public void TheCameraButtonCyclesTheVehiclesViews()
     {
         PlayLevel();
         string output = Do("click HudCameraScript.switchCameraFunction", "click HudCameraScript.switchCameraFunction", "click HudCameraScript.switchCameraFunction");
@@ -38,7 +38,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job14_PauseFreezesTheTimerResumeGoesOnRestartReloadsMenuReturns()
+    public void PauseFreezesTheTimerResumeGoesOnRestartReloadsMenuReturns()
     {
         PlayLevel();
         Assert.Contains("ad: video", Do("click HudCameraScript.PauseButton", "wait 3"));
@@ -55,7 +55,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job15_SkipFreezesAndAsksNoGoesOnYesEndsSkipped()
+    public void SkipFreezesAndAsksNoGoesOnYesEndsSkipped()
     {
         PlayLevel();
         Do("click HudCameraScript.skipLevelButtonClick", "wait 3");
@@ -67,7 +67,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job16_ParkingStopsTheCarSlowsTimeAndCompletesTheLevel()
+    public void ParkingStopsTheCarSlowsTimeAndCompletesTheLevel()
     {
         PlayLevel();
         Do("wait 1", "drive EndPoint");
@@ -79,7 +79,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job17_TheWallEndsInACrashAndTheClockInTimeUp()
+    public void TheWallEndsInACrashAndTheClockInTimeUp()
     {
         PlayLevel();
         Do("drive Wall");
@@ -95,7 +95,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job18_ThePickupSpinsAndGoesWhenTheCarTouchesIt()
+    public void ThePickupSpinsAndGoesWhenTheCarTouchesIt()
     {
         PlayLevel();
         Do("wait 1");
@@ -105,7 +105,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void Job19_TheResultShowsItsPanelPaysAndUnlocksAndItsButtonsMoveOn()
+    public void TheResultShowsItsPanelPaysAndUnlocksAndItsButtonsMoveOn()
     {
         PlayLevel();
         Park();

@@ -15,7 +15,7 @@ public class MainMenuTests : Play
     static bool Cleared(string name) => Find(name).GetComponent<Image>().color.a == 0;
 
     [Fact]
-    public void Job1_StartOpensTheMainMenuAndTheSettingsOnlyOnTheFirstLaunch()
+    public void StartOpensTheMainMenuAndTheSettingsOnlyOnTheFirstLaunch()
     {
         string output = Start();
         Assert.Equal("Main Menu", Application.loadedLevelName);
@@ -30,7 +30,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job2_SoundIsStoredShownAndRestoredAtTheNextStart()
+    public void SoundIsStoredShownAndRestoredAtTheNextStart()
     {
         Start();
         Do("click MainMenu.TurnSoundon");
@@ -46,7 +46,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job3_ControlsAreStoredAndHighlightedAndTheNextStartKeepsThem()
+    public void ControlsAreStoredAndHighlightedAndTheNextStartKeepsThem()
     {
         Start();
         Assert.Equal(1, PlayerPrefs.GetInt("Control"));
@@ -61,7 +61,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job4_QualityIsAppliedHighlightedAndRestoredAndTheSettingsPanelOpensAndCloses()
+    public void QualityIsAppliedHighlightedAndRestoredAndTheSettingsPanelOpensAndCloses()
     {
         Start();
         foreach (var (choice, level, image) in new[] { ("High", 5, "HighImage"), ("Medium", 3, "MediumImage"), ("Low", 2, "LowImage") })
@@ -86,7 +86,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job5_EscapeAndExitOpenTheExitDialogNoClosesItYesQuits()
+    public void EscapeAndExitOpenTheExitDialogNoClosesItYesQuits()
     {
         Start();
         Do("key Escape");
@@ -101,7 +101,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job6_StoreLinksOpenTheirPages()
+    public void StoreLinksOpenTheirPages()
     {
         Start();
         string menu = Do("click MainMenu.RateUsButton", "click MainMenu.MoreAppsButton", "click MainMenu.EuroAd");
@@ -112,7 +112,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job7_TheShowroomCyclesTheSixVehiclesWithWraparound()
+    public void TheShowroomCyclesTheSixVehiclesWithWraparound()
     {
         Start();
         Do("click MainMenu.PlayButton", "wait 3.9");
@@ -137,7 +137,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job8_ALockedVehicleIsBoughtWithEnoughCash()
+    public void ALockedVehicleIsBoughtWithEnoughCash()
     {
         ToShowroom();
         Do("click VehicleSelection.RightFun", "click VehicleSelection.NextBtnFun");
@@ -171,7 +171,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job9_NextOnAnOwnedVehicleOpensTheModesAndEachBackReturns()
+    public void NextOnAnOwnedVehicleOpensTheModesAndEachBackReturns()
     {
         ToShowroom();
         Do("click VehicleSelection.RightFun", "click VehicleSelection.NextBtnFun", "click VehicleSelection.CashOKBtnFun", "click VehicleSelection.LeftFun");
@@ -190,7 +190,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job10_ATappedLevelPlaysWhenUnlockedElseShowsTheLockDialog()
+    public void ATappedLevelPlaysWhenUnlockedElseShowsTheLockDialog()
     {
         ToShowroom();
         ToLevels();
@@ -204,7 +204,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job10_LoadLevelTakesTheNumberFromTheNameAndEscapeReturnsToTheVehicles()
+    public void LoadLevelTakesTheNumberFromTheNameAndEscapeReturnsToTheVehicles()
     {
         ToShowroom();
         PlayerPrefs.SetInt("UnlockedLevel", 11);
@@ -219,7 +219,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void Job11_AnAreaIsStoredAndFreeModeLoadsAfterTheLoadingScreen()
+    public void AnAreaIsStoredAndFreeModeLoadsAfterTheLoadingScreen()
     {
         ToShowroom();
         Do("click VehicleSelection.NextBtnFun", "wait 1", "click ModeSelectionScript.GoToFreeMode", "wait 1", "click MaholSelection.GoToLevel 3", "wait 0.9");
